@@ -41,11 +41,14 @@ namespace SLMAStandalone.UPool
 
             LandfallUnitDatabase db = LandfallUnitDatabase.GetDatabase();
 
-            foreach (List<GameObject> list in new List<GameObject>[] { db.unitBases, db.weapons, db.projectiles, db.combatMoves, db.clothes, db.effects, db.explosions })
+            if (addToDatabase)
             {
-                if (addToDatabase && list.Contains(original))
+                foreach (List<GameObject> list in new List<GameObject>[] { db.unitBases, db.weapons, db.projectiles, db.combatMoves, db.clothes, db.effects, db.explosions })
                 {
-                    list.Add(copy);
+                    if (list.Contains(original))
+                    {
+                        list.Add(copy);
+                    }
                 }
             }
 
