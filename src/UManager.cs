@@ -1048,6 +1048,8 @@ namespace UMT
             {
                 // Multiplying the scale by 1 leaves it unchanged.
                 weapon.transform.localScale *= 1f;
+
+                range.ObjectToSpawn = MyPool.GetObject("BulletsLoid");
             }
 
             if (weapon == MyPool.GetObject("Loidweapongun2"))

@@ -147,6 +147,7 @@ namespace UMT.Tests
             Assert.Equal(0f, carrier.GetComponent<ProjectileHit>().damage);
             Assert.Empty(carrier.GetComponentsInChildren<ParticleSystem>());
             Assert.Equal(50f, MyPool.GetObject("BulletsLoid").GetComponent<ProjectileHit>().damage);
+            Assert.Same(MyPool.GetObject("BulletsLoid"), MyPool.GetObject("Loidweapongun").GetComponentInChildren<RangeWeapon>().ObjectToSpawn);
             Assert.Equal(80f, db.projectiles.Single(p => p.name == "ShortBow_Projectile").GetComponent<ProjectileHit>().damage);
         }
 
